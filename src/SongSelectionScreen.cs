@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using System;
 /// <summary>
 /// Unity stores enum fields by numeric value, so inserting or reordering members changes saved
@@ -29,26 +28,6 @@ public enum Colors
     teal,
     white,
     yellow
-}
-
-[System.Serializable]
-public struct Song
-{
-    public string Title;
-    public AudioClip clip;
-}
-
-[System.Serializable]
-public struct Background
-{
-    [Header("Sprite in selection menu")]
-    public Sprite menuSprite;
-    [Header("Background")]
-    public Sprite background;
-    [Header("Character seats on")]
-    public Sprite seat;
-    [Header("Clouds or moon or whatever....Name in Hierarchy")]
-    public string upperPartAddition;
 }
 
 /// <summary>
