@@ -86,9 +86,9 @@ public static class Host
                 Click(Body + "PlayButton(Unpause)");
             }
         }
-        else if (words[0] == "volume" && number && Find(Body + "Volume") != null)
+        else if (words[0] == "volume" && number && Find(Body + "Volume") is Transform slider)
         {
-            Find(Body + "Volume").GetComponent<Slider>().value = amount;
+            slider.GetComponent<Slider>().value = amount;
         }
         else if (words[0] == "wait" && number)
         {
