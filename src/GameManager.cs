@@ -556,8 +556,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores unlocked indices as a comma-terminated list, for example "0,2,". The list is not
-    /// written to disk here unless a later Save call runs.
+    /// Stores unlocked indices as a comma-terminated list, for example "0,2,", and writes it to
+    /// disk.
     /// </summary>
     public void SaveCharacters()
     {
@@ -572,6 +572,7 @@ public class GameManager : MonoBehaviour
             index++;
         }
         PlayerPrefs.SetString("CharactersUnlocked", locks);
+        PlayerPrefs.Save();
     }
 
     /// <summary>

@@ -118,6 +118,8 @@ public class JobTests : LaunchTest
         Assert.Contains("character: FoxMenu, alpha 1, video overlay off, play area alpha 1, play enabled", Host.Show());
         Assert.Equal("0,1,", PlayerPrefs.GetString("CharactersUnlocked"));
         Assert.Contains("shown: Clouds Fox", Do("play"));
+        Relaunch();
+        Assert.Contains("character: FoxMenu, alpha 1, video overlay off", Host.Show());
     }
 
     [Fact]
