@@ -5,23 +5,23 @@ using UnityEngine;
 /// </summary>
 public class Menu : MonoBehaviour
 {
-	private Animator _animtor;
+	private Animator _animator;
 
     public bool IsOpen
     {
         get
         {
-            return _animtor.GetBool("IsOpen");
+            return _animator.GetBool("IsOpen");
         }
         set
         {
-            _animtor.SetBool("IsOpen", value);
+            _animator.SetBool("IsOpen", value);
         }
     }
 
     public void Awake()
     {
-        _animtor = this.GetComponent<Animator>();
+        _animator = this.GetComponent<Animator>();
         var imageTransform = this.GetComponent<RectTransform>();
         // Stretches the panel to fill its parent by zeroing both offsets.
         imageTransform.offsetMin = imageTransform.offsetMax = new Vector2(0f, 0f);
