@@ -553,9 +553,9 @@ public class ZenvirixCMS : MonoBehaviour {
     {
         // GameObject.Find only sees active objects; if no active "ZenvirixBanner" exists, nothing
         // happens.
-        GameObject fbBanner = GameObject.Find("ZenvirixBanner");     //samo ugasi
-        if (fbBanner != null)
-            fbBanner.SetActive(false);
+        GameObject nativeBanner = GameObject.Find("ZenvirixBanner");     //samo ugasi
+        if (nativeBanner != null)
+            nativeBanner.SetActive(false);
     }
 
     public void IsADreadyForActionForID(int ID)
