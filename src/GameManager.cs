@@ -514,12 +514,12 @@ public class GameManager : MonoBehaviour
         // Volume must be loaded before the slider is read from the source below.
         LoadVolume();
 
-        GameObject audioSource = GameObject.Find("SongSource");
-        audioSource.GetComponent<AudioSource>().clip = songs[selectedSong].clip;
-        audioSource.GetComponent<AudioSource>().time = 0;
+        GameObject songSource = GameObject.Find("SongSource");
+        songSource.GetComponent<AudioSource>().clip = songs[selectedSong].clip;
+        songSource.GetComponent<AudioSource>().time = 0;
         // The clip was just assigned and is not playing yet, so this call takes the play branch.
         PlayPauseMusicAndTimer();
-        canvas.transform.Find("Play/AnimationHolder/Body/Volume").GetComponent<Slider>().value = audioSource.GetComponent<AudioSource>().volume;
+        canvas.transform.Find("Play/AnimationHolder/Body/Volume").GetComponent<Slider>().value = songSource.GetComponent<AudioSource>().volume;
         SceneManager.sceneLoaded -= LoadPlayScreenCallBack;
         if (ZenvirixCMS.nativeBannerShown)
         {
