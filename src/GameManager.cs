@@ -561,17 +561,17 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void SaveCharacters()
     {
-        string locks = string.Empty;
+        string unlocked = string.Empty;
         int index = 0;
         foreach(Character character in characters)
         {
             if (character.unlocked)
             {
-                locks += index.ToString() + ",";
+                unlocked += index.ToString() + ",";
             }
             index++;
         }
-        PlayerPrefs.SetString("CharactersUnlocked", locks);
+        PlayerPrefs.SetString("CharactersUnlocked", unlocked);
         PlayerPrefs.Save();
     }
 
@@ -640,24 +640,24 @@ public class GameManager : MonoBehaviour
         if (PlayerPrefs.HasKey("CharactersUnlocked"))
         {
             string saveData = PlayerPrefs.GetString("CharactersUnlocked");
-            List<int> locks = new List<int>();
-            string lockIndex = string.Empty;
+            List<int> unlocked = new List<int>();
+            string unlockedIndex = string.Empty;
             // Each number is added only when its trailing comma is reached, so the format written
             // by SaveCharacters must keep that final comma.
             for(int i = 0; i < saveData.Length; i++)
             {
                 if (saveData[i] == ',')
                 {
-                    locks.Add(int.Parse(lockIndex));
-                    lockIndex = string.Empty;
+                    unlocked.Add(int.Parse(unlockedIndex));
+                    unlockedIndex = string.Empty;
                 }
                 else
                 {
-                    lockIndex += saveData[i].ToString();
+                    unlockedIndex += saveData[i].ToString();
                 }
             }
 
-            foreach(int index in locks)
+            foreach(int index in unlocked)
             {
                 // Indices past the end of characters throw, for example after the list has been
                 // shortened.
